@@ -25,12 +25,12 @@ namespace fsx_se_777_migration
 			XDocument aXdoc = XDocument.Load(sSoundDll);
 
 
-			IEnumerable<XElement> aSym = from el in aXdoc.Element("SimBase.Document")
+			IEnumerable<XElement> aAddons = from el in aXdoc.Element("SimBase.Document")
 										   .Elements("Launch.Addon")
 										 select el;
 
 
-			foreach (var aItem in aSym.ToArray())
+			foreach (var aItem in aAddons.ToArray())
 			{
 				if (aItem.Value.Contains("cs.sound.dll"))
 					aItem.Remove();
